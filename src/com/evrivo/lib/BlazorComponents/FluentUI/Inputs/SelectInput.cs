@@ -1,6 +1,8 @@
 using com.evrivo.lib.BlazorComponents.Helpers;
 using com.evrivo.lib.BlazorComponents.Models.ComponentDatas;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.FluentUI.AspNetCore.Components;
 
 namespace com.evrivo.lib.BlazorComponents.FluentUI.Inputs;
 
@@ -124,6 +126,29 @@ public class SelectInput<T>:ComponentBase where T : IComparable<T>
         }
     }
     #endregion
+
+    protected override void BuildRenderTree(RenderTreeBuilder __builder)
+    {
+        __builder.OpenElement(0, "div");
+        __builder.AddAttribute(1, "class", GetClass);
+        __builder.AddAttribute(2, "style", GetStyle);
+        __builder.OpenComponent<FluentAutocomplete<OptionItem<T>>>(3);
+        __builder.AddComponentParameter(4, "Label", Label);
+        __builder.AddComponentParameter(5, "Placeholder", Placeholder);
+        __builder.AddComponentParameter(6, "Multiple", Multiple);
+        __builder.AddComponentParameter(7, "ReadOnly", ReadOnly);
+        __builder.AddComponentParameter(8, "Required", Required);
+        __builder.AddComponentParameter(9, "MaximumSelectedOptions", (int?)MaximumSelectedOptions);
+        __builder.AddComponentParameter(10, "OptionText", new Func<OptionItem<T>, string>(i => i.Text));
+        __builder.AddComponentParameter(11, "OnOptionsSearch", EventCallback.Factory.Create<OptionsSearchEventArgs<OptionItem<T>>>(this, Items.AutocompleteSearch));
+        __builder.AddComponentParameter(12, "SelectedOption", GetSelectedOption());
+        __builder.AddComponentParameter(13, "SelectedOptionChanged", EventCallback.Factory.Create<OptionItem<T>?>(this, OnSelectedOptionChanged));
+        __builder.AddComponentParameter(14, "SelectedOptions", GetSelectedOptions());
+        __builder.AddComponentParameter(15, "SelectedOptionsChanged", EventCallback.Factory.Create<IEnumerable<OptionItem<T>>>(this, OnSelectedOptionsChanged));
+        __builder.AddComponentParameter(16, "Style", GetInputStyle);
+        __builder.CloseComponent();
+        __builder.CloseElement();
+    }
 
     private OptionItem<T>? GetSelectedOption()
     {

@@ -94,6 +94,7 @@ public abstract class ABaseAdresseInput : ComponentBase, IDisposable
         __builder.AddComponentParameter(18, "Class", _class);
         __builder.AddComponentParameter(19, "ValueText", BoundValue);
         __builder.AddComponentParameter(20, "ValueTextChanged", EventCallback.Factory.CreateInferred(this, __value => BoundValue = __value, BoundValue));
+        __builder.AddComponentParameter(21, "Required", Required);
         __builder.CloseComponent();
     }
 
@@ -109,7 +110,7 @@ public abstract class ABaseAdresseInput : ComponentBase, IDisposable
         base.OnInitialized();
     }
 
-    protected internal async Task<OptionList<GeoPfDto>> Search(string query, ETypeRequete requeteType, AdresseContent filter)
+    protected internal async Task<OptionList<GeoPfDto>> Search(string query, ETypeRequete requeteType, AdresseContent? filter = null)
     {
         // Cancel the previous lookup before starting a new one, so a slower earlier response
         // cannot overwrite newer results or the status.
