@@ -13,7 +13,7 @@ public class StyleBuilder
         if (!string.IsNullOrWhiteSpace(style)) _styles.Add(style);
     }
 
-    public StyleBuilder AddStyle(string name, string value, bool when = true)
+    public StyleBuilder AddStyle(string name, string value, bool when)
     {
         if (when) _styles.Add($"{name}: {value}");
         return this;
