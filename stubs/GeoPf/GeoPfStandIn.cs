@@ -43,10 +43,11 @@ public static class GeoPfStandIn
                 return Results.BadRequest(new { code = 400, message = "Failed parsing query" });
             }
             string[] words = Words(q);
+            string? cityKey = string.IsNullOrEmpty(city) ? null : Normalize(city);
             var features = rows
                 .Where(r => type == null || r.Type == type)
                 .Where(r => string.IsNullOrEmpty(postcode) || r.Postcode == postcode)
-                .Where(r => string.IsNullOrEmpty(city) || Normalize(r.City) == Normalize(city))
+                .Where(r => cityKey == null || Normalize(r.City) == cityKey)
                 .Where(r => words.All(w => r.Words.Any(rw => rw.StartsWith(w, StringComparison.Ordinal))))
                 .Take(limit ?? 10)
                 .Select(r => new { type = "Feature", properties = new { name = r.Name, postcode = r.Postcode, city = r.City } });
