@@ -10,6 +10,7 @@ using Microsoft.FluentUI.AspNetCore.Components;
 /// </summary>
 public class AdresseCodePostalInput : ABaseAdresseInput
 {
+    protected override string Placeholder => "Code postal";
     protected internal override string? OptionValue(OptionItem<GeoPfDto> arg) => null;
 
     protected internal override string? OptionText(OptionItem<GeoPfDto> arg) => arg.Value.CodePostal;

@@ -9,6 +9,7 @@ using Microsoft.FluentUI.AspNetCore.Components;
 /// </summary>
 public class AdresseLibelleInput : ABaseAdresseInput
 {
+    protected override string Placeholder => "Adresse";
     protected internal override string? OptionValue(OptionItem<GeoPfDto> arg) => null;
     protected internal override string? OptionText(OptionItem<GeoPfDto> arg) => arg.Value.Libelle;
     protected internal override RenderFragment? OptionTemplate(OptionItem<GeoPfDto> arg) => GetTemplate($"{arg.Value.Libelle} {arg.Value.CodePostal} {arg.Value.Ville}");

@@ -179,8 +179,8 @@ public class SelectInput<T>:ComponentBase where T : IComparable<T>
             return [];
         }
         // Multiple mode matches with CompareTo, so values that compare equal count as selected
-        // even if they are different instances.
-        return Items.Where(i => BoundValues != null && BoundValues.Any(v => i.Value!.CompareTo(v) == 0));
+        // even if they are different instances; an option whose value is null matches a null value.
+        return Items.Where(i => BoundValues != null && BoundValues.Any(v => Comparer<T>.Default.Compare(i.Value, v) == 0));
     }
 
     private async Task OnSelectedOptionsChanged(IEnumerable<OptionItem<T>> optionItems)

@@ -13,7 +13,8 @@ namespace com.evrivo.lib.BlazorComponents.FluentUI.Inputs.Adresse;
 /// </summary>
 internal class GeoPfApiService
 {
-    private readonly HttpClient _httpClient = new HttpClient();
+    // One client for every scope, so each circuit does not open sockets of its own.
+    private static readonly HttpClient _httpClient = new HttpClient();
     private class GeoPfResponse
     {
         public List<GeoPfFeature> Features { get; set; } = new List<GeoPfFeature>();

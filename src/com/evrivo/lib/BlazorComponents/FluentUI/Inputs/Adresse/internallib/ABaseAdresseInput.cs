@@ -45,6 +45,7 @@ public abstract class ABaseAdresseInput : ComponentBase, IDisposable
     [Parameter]
     public bool Required { get; set; }
 
+    protected virtual string Placeholder => "Ville";
 
     protected internal abstract string OptionValue(OptionItem<GeoPfDto> arg);
     protected internal abstract string OptionText(OptionItem<GeoPfDto> arg);
@@ -73,7 +74,7 @@ public abstract class ABaseAdresseInput : ComponentBase, IDisposable
         __builder.AddComponentParameter(1, "Label", Label);
         __builder.AddComponentParameter(2, "Multiple", false);
         __builder.AddComponentParameter(3, "MaximumOptionsSearch", AdresseInputConfig.MaxApiElements);
-        __builder.AddComponentParameter(4, "Placeholder", "Ville");
+        __builder.AddComponentParameter(4, "Placeholder", Placeholder);
         __builder.AddComponentParameter(5, "OptionText", new Func<OptionItem<GeoPfDto>, string>(OptionText));
         __builder.AddComponentParameter(6, "OptionValue", new Func<OptionItem<GeoPfDto>, string>(OptionValue));
         __builder.AddComponentParameter(7, "OptionTemplate", new RenderFragment<OptionItem<GeoPfDto>>(OptionTemplate));
@@ -126,6 +127,11 @@ public abstract class ABaseAdresseInput : ComponentBase, IDisposable
         }
         catch (TaskCanceledException)
         {
+        }
+        catch (HttpRequestException e)
+        {
+            // No answer gives no suggestion and no status, so the last one's outline is cleared.
+            _lasStatusCode = e.StatusCode;
         }
         return items;
     }
