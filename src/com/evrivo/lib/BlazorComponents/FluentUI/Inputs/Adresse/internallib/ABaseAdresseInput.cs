@@ -60,9 +60,9 @@ public abstract class ABaseAdresseInput : ComponentBase, IDisposable
     /// corners, other statuses leave the style untouched.
     /// </summary>
     private string? _style => new StyleBuilder(Style)
-        .AddStyle("border", "1px solid #ffab70", _lasStatusCode == HttpStatusCode.TooManyRequests)
-        .AddStyle("border", "1px solid #ff8888", _lasStatusCode == HttpStatusCode.BadRequest)
-        .AddStyle("border-radius", "5px", _lasStatusCode is HttpStatusCode.BadRequest or HttpStatusCode.TooManyRequests)
+        .AddStyle("border", "1px solid #ffab70", _lastStatusCode == HttpStatusCode.TooManyRequests)
+        .AddStyle("border", "1px solid #ff8888", _lastStatusCode == HttpStatusCode.BadRequest)
+        .AddStyle("border-radius", "5px", _lastStatusCode is HttpStatusCode.BadRequest or HttpStatusCode.TooManyRequests)
         .Build();
 
     private string? _class => new CssBuilder(Class)
@@ -101,7 +101,7 @@ public abstract class ABaseAdresseInput : ComponentBase, IDisposable
 
 
     CancellationTokenSource _cancellationTokenSource = new CancellationTokenSource();
-    private HttpStatusCode? _lasStatusCode;
+    private HttpStatusCode? _lastStatusCode;
 
     protected override void OnInitialized()
     {
@@ -123,7 +123,7 @@ public abstract class ABaseAdresseInput : ComponentBase, IDisposable
         OptionList<GeoPfDto> items = new OptionList<GeoPfDto>();
         try
         {
-            (_lasStatusCode, items) = await GeoPfApiService.Search(query, requeteType, filter, _cancellationTokenSource.Token);
+            (_lastStatusCode, items) = await GeoPfApiService.Search(query, requeteType, filter, _cancellationTokenSource.Token);
         }
         catch (TaskCanceledException)
         {
@@ -131,7 +131,7 @@ public abstract class ABaseAdresseInput : ComponentBase, IDisposable
         catch (HttpRequestException e)
         {
             // No answer gives no suggestion and no status, so the last one's outline is cleared.
-            _lasStatusCode = e.StatusCode;
+            _lastStatusCode = e.StatusCode;
         }
         return items;
     }
