@@ -127,27 +127,27 @@ public class SelectInput<T>:ComponentBase where T : IComparable<T>
     }
     #endregion
 
-    protected override void BuildRenderTree(RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        __builder.OpenElement(0, "div");
-        __builder.AddAttribute(1, "class", GetClass);
-        __builder.AddAttribute(2, "style", GetStyle);
-        __builder.OpenComponent<FluentAutocomplete<OptionItem<T>>>(3);
-        __builder.AddComponentParameter(4, "Label", Label);
-        __builder.AddComponentParameter(5, "Placeholder", Placeholder);
-        __builder.AddComponentParameter(6, "Multiple", Multiple);
-        __builder.AddComponentParameter(7, "ReadOnly", ReadOnly);
-        __builder.AddComponentParameter(8, "Required", Required);
-        __builder.AddComponentParameter(9, "MaximumSelectedOptions", (int?)MaximumSelectedOptions);
-        __builder.AddComponentParameter(10, "OptionText", new Func<OptionItem<T>, string>(i => i.Text));
-        __builder.AddComponentParameter(11, "OnOptionsSearch", EventCallback.Factory.Create<OptionsSearchEventArgs<OptionItem<T>>>(this, Items.AutocompleteSearch));
-        __builder.AddComponentParameter(12, "SelectedOption", GetSelectedOption());
-        __builder.AddComponentParameter(13, "SelectedOptionChanged", EventCallback.Factory.Create<OptionItem<T>?>(this, OnSelectedOptionChanged));
-        __builder.AddComponentParameter(14, "SelectedOptions", GetSelectedOptions());
-        __builder.AddComponentParameter(15, "SelectedOptionsChanged", EventCallback.Factory.Create<IEnumerable<OptionItem<T>>>(this, OnSelectedOptionsChanged));
-        __builder.AddComponentParameter(16, "Style", GetInputStyle);
-        __builder.CloseComponent();
-        __builder.CloseElement();
+        builder.OpenElement(0, "div");
+        builder.AddAttribute(1, "class", GetClass);
+        builder.AddAttribute(2, "style", GetStyle);
+        builder.OpenComponent<FluentAutocomplete<OptionItem<T>>>(3);
+        builder.AddComponentParameter(4, "Label", Label);
+        builder.AddComponentParameter(5, "Placeholder", Placeholder);
+        builder.AddComponentParameter(6, "Multiple", Multiple);
+        builder.AddComponentParameter(7, "ReadOnly", ReadOnly);
+        builder.AddComponentParameter(8, "Required", Required);
+        builder.AddComponentParameter(9, "MaximumSelectedOptions", MaximumSelectedOptions);
+        builder.AddComponentParameter(10, "OptionText", new Func<OptionItem<T>, string>(i => i.Text));
+        builder.AddComponentParameter(11, "OnOptionsSearch", EventCallback.Factory.Create<OptionsSearchEventArgs<OptionItem<T>>>(this, Items.AutocompleteSearch));
+        builder.AddComponentParameter(12, "SelectedOption", GetSelectedOption());
+        builder.AddComponentParameter(13, "SelectedOptionChanged", EventCallback.Factory.Create<OptionItem<T>?>(this, OnSelectedOptionChanged));
+        builder.AddComponentParameter(14, "SelectedOptions", GetSelectedOptions());
+        builder.AddComponentParameter(15, "SelectedOptionsChanged", EventCallback.Factory.Create<IEnumerable<OptionItem<T>>>(this, OnSelectedOptionsChanged));
+        builder.AddComponentParameter(16, "Style", GetInputStyle);
+        builder.CloseComponent();
+        builder.CloseElement();
     }
 
     private OptionItem<T>? GetSelectedOption()

@@ -68,35 +68,35 @@ public abstract class ABaseAdresseInput : ComponentBase, IDisposable
     private string? _class => new CssBuilder(Class)
         .Build();
 
-    protected override void BuildRenderTree(RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        __builder.OpenComponent<FluentAutocomplete<OptionItem<GeoPfDto>>>(0);
-        __builder.AddComponentParameter(1, "Label", Label);
-        __builder.AddComponentParameter(2, "Multiple", false);
-        __builder.AddComponentParameter(3, "MaximumOptionsSearch", AdresseInputConfig.MaxApiElements);
-        __builder.AddComponentParameter(4, "Placeholder", Placeholder);
-        __builder.AddComponentParameter(5, "OptionText", new Func<OptionItem<GeoPfDto>, string>(OptionText));
-        __builder.AddComponentParameter(6, "OptionValue", new Func<OptionItem<GeoPfDto>, string>(OptionValue));
-        __builder.AddComponentParameter(7, "OptionTemplate", new RenderFragment<OptionItem<GeoPfDto>>(OptionTemplate));
+        builder.OpenComponent<FluentAutocomplete<OptionItem<GeoPfDto>>>(0);
+        builder.AddComponentParameter(1, "Label", Label);
+        builder.AddComponentParameter(2, "Multiple", false);
+        builder.AddComponentParameter(3, "MaximumOptionsSearch", AdresseInputConfig.MaxApiElements);
+        builder.AddComponentParameter(4, "Placeholder", Placeholder);
+        builder.AddComponentParameter(5, "OptionText", new Func<OptionItem<GeoPfDto>, string>(OptionText));
+        builder.AddComponentParameter(6, "OptionValue", new Func<OptionItem<GeoPfDto>, string>(OptionValue));
+        builder.AddComponentParameter(7, "OptionTemplate", new RenderFragment<OptionItem<GeoPfDto>>(OptionTemplate));
         // No option is ever shown as selected, so the field works as free text driven by
         // ValueText.
-        __builder.AddComponentParameter(8, "OptionSelected", new Func<OptionItem<GeoPfDto>, bool>((OptionItem<GeoPfDto> _) => { return false; }));
-        __builder.AddComponentParameter(9, "ShowOverlayOnEmptyResults", false);
-        __builder.AddComponentParameter(10, "OnOptionsSearch", EventCallback.Factory.Create<OptionsSearchEventArgs<OptionItem<GeoPfDto>>>(this, (OptionsSearchEventArgs<OptionItem<GeoPfDto>> args) => { return OnSearchTaskAsync(args); }));
-        __builder.AddComponentParameter(11, "ReadOnly", ReadOnly);
-        __builder.AddComponentParameter(12, "ImmediateDelay", AdresseInputConfig.Delay);
-        __builder.AddComponentParameter(13, "SelectedOptionChanged", EventCallback.Factory.Create<OptionItem<GeoPfDto>>(this, SelectedOptionChanged));
+        builder.AddComponentParameter(8, "OptionSelected", new Func<OptionItem<GeoPfDto>, bool>(_ => false));
+        builder.AddComponentParameter(9, "ShowOverlayOnEmptyResults", false);
+        builder.AddComponentParameter(10, "OnOptionsSearch", EventCallback.Factory.Create<OptionsSearchEventArgs<OptionItem<GeoPfDto>>>(this, OnSearchTaskAsync));
+        builder.AddComponentParameter(11, "ReadOnly", ReadOnly);
+        builder.AddComponentParameter(12, "ImmediateDelay", AdresseInputConfig.Delay);
+        builder.AddComponentParameter(13, "SelectedOptionChanged", EventCallback.Factory.Create<OptionItem<GeoPfDto>>(this, SelectedOptionChanged));
         // Value and SelectedOption are fixed so the autocomplete keeps no selection of its own;
         // the typed text lives in ValueText.
-        __builder.AddComponentParameter(14, "Value", "null");
-        __builder.AddComponentParameter(15, "SelectedOption", null);
-        __builder.AddComponentParameter(16, "AutoComplete", "off");
-        __builder.AddComponentParameter(17, "Style", _style);
-        __builder.AddComponentParameter(18, "Class", _class);
-        __builder.AddComponentParameter(19, "ValueText", BoundValue);
-        __builder.AddComponentParameter(20, "ValueTextChanged", EventCallback.Factory.CreateInferred(this, __value => BoundValue = __value, BoundValue));
-        __builder.AddComponentParameter(21, "Required", Required);
-        __builder.CloseComponent();
+        builder.AddComponentParameter(14, "Value", "null");
+        builder.AddComponentParameter(15, "SelectedOption", null);
+        builder.AddComponentParameter(16, "AutoComplete", "off");
+        builder.AddComponentParameter(17, "Style", _style);
+        builder.AddComponentParameter(18, "Class", _class);
+        builder.AddComponentParameter(19, "ValueText", BoundValue);
+        builder.AddComponentParameter(20, "ValueTextChanged", EventCallback.Factory.CreateInferred(this, value => BoundValue = value, BoundValue));
+        builder.AddComponentParameter(21, "Required", Required);
+        builder.CloseComponent();
     }
 
 
@@ -143,10 +143,10 @@ public abstract class ABaseAdresseInput : ComponentBase, IDisposable
         AdresseInputContainer.Events -= OnContainerValueChanged;
     }
 
-    protected static RenderFragment GetTemplate(string content) => __builder2 =>
+    protected static RenderFragment GetTemplate(string content) => builder =>
     {
-        __builder2.OpenElement(21, "span");
-        __builder2.AddContent(22, content);
-        __builder2.CloseElement();
+        builder.OpenElement(21, "span");
+        builder.AddContent(22, content);
+        builder.CloseElement();
     };
 }
