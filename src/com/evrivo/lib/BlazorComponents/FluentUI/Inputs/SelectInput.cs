@@ -99,19 +99,19 @@ public class SelectInput<T>:ComponentBase where T : IComparable<T>
     {
         get
         {
-            StyleBuilder builder = new StyleBuilder(Style);
             // The label width variable is only added when a label is shown.
-            builder = builder.AddStyle("--autocomplete-label-width", LabelWidth, Label != null);
-            return builder.Build();
+            return new StyleBuilder(Style)
+                .AddStyle("--autocomplete-label-width", LabelWidth, Label != null)
+                .Build();
         }
     }
     private string GetClass
     {
         get
         {
-            CssBuilder builder = new CssBuilder(Class);
-            builder = builder.AddClass("fluent-input");
-            return builder.Build();
+            return new CssBuilder(Class)
+                .AddClass("fluent-input")
+                .Build();
         }
     }
 
@@ -119,10 +119,10 @@ public class SelectInput<T>:ComponentBase where T : IComparable<T>
     {
         get
         {
-            StyleBuilder builder = new StyleBuilder();
             // With no label, the input's label width is forced to zero so no empty gap is left.
-            builder = builder.AddStyle("--label-width", "0px !important", Label == null);
-            return builder.Build();
+            return new StyleBuilder()
+                .AddStyle("--label-width", "0px !important", Label == null)
+                .Build();
         }
     }
     #endregion
