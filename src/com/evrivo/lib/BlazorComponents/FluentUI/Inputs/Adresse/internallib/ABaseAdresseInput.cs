@@ -16,7 +16,7 @@ public abstract class ABaseAdresseInput : ComponentBase, IDisposable
     [Inject]
     private GeoPfApiService GeoPfApiService { get; set; } = null!;
 
-    [CascadingParameter(Name = "CascadingValueAdresseInputContainer")]
+    [CascadingParameter(Name = AdresseInputContainer.CascadingValueAdresseInputContainer)]
     protected AdresseInputContainer? AdresseInputContainer { get; set; }
 
     [Parameter]
