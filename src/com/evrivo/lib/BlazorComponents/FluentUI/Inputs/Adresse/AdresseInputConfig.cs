@@ -1,10 +1,10 @@
 namespace com.evrivo.lib.BlazorComponents.FluentUI.Inputs.Adresse;
 
+/// <summary>
+/// Static settings shared by every address input.
+/// </summary>
 public class AdresseInputConfig
 {
-    /// <summary>
-    /// Static settings shared by every address input.
-    /// </summary>
     public static string GeopfUrl = @"https://data.geopf.fr";
     public static int Delay = 250;
     /// <summary>
