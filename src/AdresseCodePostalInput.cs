@@ -36,8 +36,7 @@ public class AdresseCodePostalInput : ABaseAdresseInput
     protected internal override async Task OnSearchTaskAsync(OptionsSearchEventArgs<OptionItem<GeoPfDto>> e)
     {
         // Postcodes are searched as communes, so each suggestion carries both postcode and town.
-        OptionList<GeoPfDto> opts = await Search(e.Text, ETypeRequete.Municipality);
-        e.Items = opts;
+        e.Items = await Search(e.Text, ETypeRequete.Municipality);
     }
 
     protected internal override void OnBoundValueChanged(string value)

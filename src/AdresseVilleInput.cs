@@ -31,8 +31,7 @@ public class AdresseVilleInput : ABaseAdresseInput
 
     protected internal override async Task OnSearchTaskAsync(OptionsSearchEventArgs<OptionItem<GeoPfDto>> e)
     {
-        OptionList<GeoPfDto> opts = await Search(e.Text, ETypeRequete.Municipality);
-        e.Items = opts;
+        e.Items = await Search(e.Text, ETypeRequete.Municipality);
     }
 
     protected internal override void OnBoundValueChanged(string value)
