@@ -191,7 +191,7 @@ public class SelectInput<T>:ComponentBase where T : IComparable<T>
         }
         // OnChange is raised after the bound values have been updated, so handlers see the new
         // selection.
-        BoundValues = optionItems.Select(i => i.Value ?? default(T));
+        BoundValues = optionItems.Select(i => i.Value!);
         await OnChange.InvokeAsync();
     }
 }
